@@ -211,5 +211,8 @@ namespace System.Windows.Navigation
 
 namespace System.Windows.Threading
 {
+    /// <summary>
+    /// Only App.xaml.cs's using directive names this namespace.
+    /// </summary>
     public class Dispatcher { }
 }
