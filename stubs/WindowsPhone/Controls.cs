@@ -114,7 +114,7 @@ namespace System.Windows.Controls
         public IList RemovedItems { get; private set; }
     }
 
-    public class ListBox : FrameworkElement
+    public class ItemsControl : FrameworkElement
     {
         private IEnumerable itemsSource;
 
@@ -123,6 +123,10 @@ namespace System.Windows.Controls
             get { return GetValue("ItemsSource", itemsSource); }
             set { itemsSource = value; }
         }
+    }
+
+    public class ListBox : ItemsControl
+    {
         public DataTemplate ItemTemplate { get; set; }
 
         /// <summary>
@@ -227,16 +231,10 @@ namespace Microsoft.Phone.Controls
     /// <summary>
     /// Starts with nothing selected; each change of SelectedItem raises SelectionChanged.
     /// </summary>
-    public class ListPicker : FrameworkElement
+    public class ListPicker : ItemsControl
     {
-        private IEnumerable itemsSource;
         private object selectedItem;
 
-        public IEnumerable ItemsSource
-        {
-            get { return GetValue("ItemsSource", itemsSource); }
-            set { itemsSource = value; }
-        }
         public object SelectedItem
         {
             get { return selectedItem; }
