@@ -44,15 +44,12 @@ namespace </xsl:text><xsl:value-of select="$namespace" /><xsl:text>
   <!-- All of a dotted name but its last part. -->
   <xsl:template name="Namespace">
     <xsl:param name="name" />
+    <xsl:value-of select="substring-before($name, '.')" />
     <xsl:if test="contains(substring-after($name, '.'), '.')">
-      <xsl:value-of select="substring-before($name, '.')" />
       <xsl:text>.</xsl:text>
       <xsl:call-template name="Namespace">
         <xsl:with-param name="name" select="substring-after($name, '.')" />
       </xsl:call-template>
-    </xsl:if>
-    <xsl:if test="not(contains(substring-after($name, '.'), '.'))">
-      <xsl:value-of select="substring-before($name, '.')" />
     </xsl:if>
   </xsl:template>
 
