@@ -46,8 +46,8 @@ namespace BingoOnTheGo.ViewModels
                 if (string.IsNullOrWhiteSpace(GamePhraze)) return false;
                 if (GamePhraze.Length < 3 || GamePhraze.Length > 8) return false;
                 if (new Regex("[^a-zA-Z]+").Match(GamePhraze).Success) return false;
-                // Any letter appearing more than once makes the phrase invalid.
-                if (GamePhraze.ToCharArray().GroupBy(x => x).Where(
+                // Any letter appearing more than once, in either case, makes the phrase invalid.
+                if (GamePhraze.ToCharArray().GroupBy(x => char.ToUpperInvariant(x)).Where(
                     c => c.Count() > 1).Count() > 0) return false;
                 return true;
             }

@@ -99,7 +99,7 @@ namespace BingoOnTheGo.Tests
 
         [Theory]
         [InlineData("type")]
-        [InlineData("type CAAT")]
+        [InlineData("type CaAT")]
         public void AnInvalidPhrazeDisablesOkAndCancelDropsIt(string typing)
         {
             Do("tap Change Settings", typing, "tap Ok");
