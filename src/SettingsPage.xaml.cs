@@ -58,8 +58,7 @@ namespace BingoOnTheGo
 
         private void GamePhrazeTextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            var txt = (System.Windows.Controls.TextBox)sender;
-            viewModel.GamePhraze = txt.Text;
+            viewModel.GamePhraze = ((System.Windows.Controls.TextBox)sender).Text;
             okButton.IsEnabled = viewModel.IsDataValid;
         }
 

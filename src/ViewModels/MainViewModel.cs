@@ -104,8 +104,7 @@ namespace BingoOnTheGo.ViewModels
             // Blocks a second draw while this one is running.
             CanGetNextBingoValue = false;
 
-            var newValue = GenerateNextBingoValue();
-            LatestValue = newValue;
+            LatestValue = GenerateNextBingoValue();
 
             Items.Insert(0, LatestValue);
 
@@ -156,9 +155,8 @@ namespace BingoOnTheGo.ViewModels
         void SaveData()
         {
             // Stores a list copy of the items, saved in newest-first order.
-            var newSavedHistory = Items.ToList();
             appSettigContainer.Remove(Constants.BingoHistorySetting);
-            appSettigContainer.Add(Constants.BingoHistorySetting, newSavedHistory);
+            appSettigContainer.Add(Constants.BingoHistorySetting, Items.ToList());
             appSettigContainer.Save();
         }
         void ClearSavedData()
