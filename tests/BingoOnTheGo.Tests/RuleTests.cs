@@ -33,7 +33,7 @@ namespace BingoOnTheGo.Tests
             settings.LoadData();
 
             Assert.Equal("CAT", settings.GamePhraze);
-            Assert.Equal(15, settings.RangeSize);
+            Assert.Equal(Constants.DefaultGroupSize, settings.RangeSize);
         }
     }
 }
